@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class GuiIndicator : MonoBehaviour
+{
+	public GUITexture _Indicator;
+	public Texture2D[] _IndicatorImage;
+	int i = 0;
+
+	void Start ()
+	{
+		InvokeRepeating("UpdateTexture",0.1f,0.1f);
+	}
+
+	void Update ()
+	{
+	}
+
+	void UpdateTexture ()
+	{
+		// Index steps before use, so the first frame shown is element 1, wrapping to 0 at Length;
+		// e.g. with 3 textures: 1, 2, 0, 1.
+		i++;
+		if (i == _IndicatorImage.Length)
+		{
+			i=0;
+		}
+	
+		_Indicator.texture = _IndicatorImage[i];
+	}
+	public void EnableIndicator()
+	{
+		gameObject.SetActive(true);
+	}
+
+	public void DisableIndicator()
+	{
+		gameObject.SetActive(false);
+	}
+}

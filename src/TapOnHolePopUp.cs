@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class TapOnHolePopUp : GUIItemsManager
+{
+ public GUIText _TotalTicketText;
+ ScoreManager mScoreManager;
+
+ void Start()
+ {
+  Init();
+  // Registers this popup with PopupManger. Item selections do nothing here.
+  PopupManger.instance.AddToList(this.gameObject);
+ }
+
+ void Update()
+ {
+
+ }
+
+ public void OnSubScreenSelectedEvent(GUIItem item)
+ {
+
+  if (meState != eGUI_ITEMS_MANAGER_STATE.Settled)
+  {
+   return;
+  }
+ }
+
+ public override void OnSelectedEvent(GUIItem item)
+ {
+  if (meState == eGUI_ITEMS_MANAGER_STATE.Settled && _screenManager != null)
+  {
+
+
+  }
+ }
+ public override void OnEntryAnimationCompleted()
+ {
+
+ }
+
+ private void managerExitCallBack()
+ {
+  // Turns PopupManger input back on.
+  PopupManger.instance.EnableInput(true);
+ }
+}
