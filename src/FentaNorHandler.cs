@@ -52,19 +52,23 @@ public class FentaNorHandler : MonoBehaviour
     public void fentaNorInit()
     {
         Debug.Log("Calling FentaNorUnity.Init");
+        FentaNorUnity.Init(FentaNorConstants.FENTANOR_GAME_ID, FentaNorConstants.FENTANOR_GAME_SECRET);
     }
     public void fentaNorShow()
     {
         Debug.Log("Calling FentaNorUnity.Show");
+        FentaNorUnity.Show();
     }
     public void fentaNorGameStarted()
     {
         Debug.Log("Calling FentaNorUnity.GameStarted");
+        FentaNorUnity.GameStarted();
     }
     public void fentaNorPostScore(int pTotalScore)
     {
         Debug.Log("Calling FentaNorUnity.PostScore");
         score = pTotalScore;
+        FentaNorUnity.PostScore(score);
 
     }
 
@@ -111,6 +115,7 @@ public class FentaNorHandler : MonoBehaviour
 
     public void DeInit()
     {
+        FentaNorUnity.DeInit();
     }
 
     public void LoadScene()

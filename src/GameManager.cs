@@ -258,7 +258,7 @@ public class GameManager : MonoBehaviour {
         _RemainingBallCamera.gameObject.SetActive(true);
         AudioManager.instance.SoundStatefunction(AudioManager.esoundstateInGame.gameplay);
 
-        if(InputManager.instance.GetInputStatus() == geInputStatus.idle && InputManager.instance.GetBall().GetComponent<BallHandler>().GetPowerType() == BallHandler.ePowerType.none)
+        if(InputManager.instance.GetInputStatus() == geInputStatus.idle && InputManager.instance.GetBall().GetComponent<BallHandler>().GetPowerType() == gePowerUpType.None)
         {
             LoadPowerUpScreen();
         }
@@ -776,6 +776,9 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void InitalizeDataFromDeviceFirstTime()
     {
+        _EnVironmentNo = UpdateIntDataInDevice("_EnVironmentNo", _EnVironmentNo, true);
+        _BallNo = UpdateIntDataInDevice("_BallNo", _BallNo, true);
+        mbIsRemoveAdds = UpdateIntDataInDevice("ISADSRemoved", 0, true) == 1;
     }
 	
 	/// <summary>

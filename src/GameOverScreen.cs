@@ -117,13 +117,15 @@ public class GameOverScreen : GUIItemsManager
 
         AudioManager.instance.SoundStatefunction(AudioManager.esoundstateInGame.gui);
 
-        // Input is disabled on every fourth game over. For example, the counts run 1, 2, 3, then 4
-        // disables input and resets the counter to 0.
+        // Every fourth game over disables input and opens the promotion screen, whose exit enables it
+        // again. For example, the counts run 1, 2, 3, then 4 does so and resets the counter to 0.
         GameManager.instance._NoOfGameOver++;
 
         if (GameManager.instance._NoOfGameOver >= 4)
         {
             _screenManager.DisableInput();
+
+            GameManager.instance._PopUpSubScreen.LoadScreen("Promotion");
 
             GameManager.instance._NoOfGameOver = 0;
         }

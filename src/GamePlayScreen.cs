@@ -149,15 +149,18 @@ public class GamePlayScreen : GUIItemsManager
  
    if (item.name == "soundon")
    {
+    PlayerPrefs.SetInt("Music", 1);
     AudioManager.instance.PlayMusic(false);
    }
    if (item.name == "soundoff")
    {
+    PlayerPrefs.SetInt("Music", 0);
     AudioManager.instance.PlayMusic(false);
    }
 
    if(item.name == "on")
    {
+    PlayerPrefs.SetInt("SFX", 1);
     if(minputmanager.GetBall() !=null)
     {
      if(minputmanager.GetBall().GetComponent<AudioSource>()!=null)
@@ -169,6 +172,7 @@ public class GamePlayScreen : GUIItemsManager
 
    if (item.name == "off")
    {
+    PlayerPrefs.SetInt("SFX", 0);
     if(minputmanager.GetBall() !=null)
     {
      if(minputmanager.GetBall().GetComponent<AudioSource>()!=null)

@@ -119,10 +119,12 @@ public class MainMenuScreen : GUIItemsManager
    }
    if (item.name == "soundon")
    {
+    PlayerPrefs.SetInt("Music", 1);
     AudioManager.instance.PlayMusic(false);
    }
    if (item.name == "soundoff")
    {
+    PlayerPrefs.SetInt("Music", 0);
     AudioManager.instance.PlayMusic(false);
    }
    if (item.name == "RemoveAddsBtn")

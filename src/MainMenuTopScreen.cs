@@ -88,11 +88,13 @@ public class MainMenuTopScreen : GUIItemsManager {
 
             if (item.name == "soundon")
             {
+                PlayerPrefs.SetInt("Music", 1);
                 AudioManager.instance.PlayMusic(false);
             }
 
             if (item.name == "soundoff")
             {
+                PlayerPrefs.SetInt("Music", 0);
                 AudioManager.instance.PlayMusic(false);
             }
 

@@ -114,10 +114,12 @@ public class PauseScreen : GUIItemsManager
    }
    if (item.name == "soundon")
    {
+    PlayerPrefs.SetInt("Music", 1);
     AudioManager.instance.PlayMusic(false);
    }
    if (item.name == "soundoff")
    {
+    PlayerPrefs.SetInt("Music", 0);
     AudioManager.instance.PlayMusic(false);
    }
   }

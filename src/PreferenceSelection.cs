@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using System;
 
 public class PreferenceSelection : GUIItemsManager 

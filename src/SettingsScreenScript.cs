@@ -28,12 +28,13 @@ public class SettingsScreenScript : GUIItemsManager {
 			}
 			if(item.name == "soundon")
 			{
-				// Both sound items pass false to PlayMusic, so each has the same effect.
+				PlayerPrefs.SetInt("Music", 1);
 				AudioManager.instance.PlayMusic(false);
 			}
 			
 			if(item.name == "soundoff")
 			{
+				PlayerPrefs.SetInt("Music", 0);
 				AudioManager.instance.PlayMusic(false);
 			}
 			#region OptOut Mode_Initial_scope

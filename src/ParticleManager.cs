@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Makes the game's particles from one prefab per geParticleType and clears those it made.
+/// </summary>
+public class ParticleManager : MonoBehaviour
+{
+    public static ParticleManager instance = null;
+
+    /// <summary>Indexed by (int)geParticleType.</summary>
+    public GameObject[] _ParticlePrefabs;
+
+    private List<GameObject> mParticleObjects = new List<GameObject>();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public static ParticleManager GetInstance()
+    {
+        return instance;
+    }
+
+    /// <summary>
+    /// Instantiates the type's prefab at the position and keeps it.
+    /// </summary>
+    public void CreateParticle(geParticleType pType, Vector3 pPosition)
+    {
+        int liIndex = (int)pType;
+        if (_ParticlePrefabs == null || liIndex >= _ParticlePrefabs.Length || _ParticlePrefabs[liIndex] == null)
+        {
+            Debug.Log("Particle prefab missing: " + pType);
+            return;
+        }
+        GameObject lParticle = (GameObject)Instantiate(_ParticlePrefabs[liIndex], pPosition, _ParticlePrefabs[liIndex].transform.rotation);
+        mParticleObjects.Add(lParticle);
+    }
+
+    /// <summary>
+    /// Destroys every particle it keeps.
+    /// </summary>
+    public void ClearParticleObject()
+    {
+        foreach (GameObject lParticle in mParticleObjects)
+        {
+            if (lParticle != null)
+            {
+                Destroy(lParticle);
+            }
+        }
+        mParticleObjects.Clear();
+    }
+}
