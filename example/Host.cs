@@ -155,7 +155,7 @@ public static class Host
 		Frame();
 	}
 
-	/// <summary>The ball touches the active collider pName (OnCollisionEnter), then a frame.</summary>
+	/// <summary>The ball touches the active collider pName (OnCollisionEnter, a physics step), then a frame.</summary>
 	private static void Hit(string pName)
 	{
 		GameObject lBall = Ball();
@@ -166,10 +166,12 @@ public static class Host
 		}
 		if (lBall == null || lCollider == null) { Log("[host] " + (lBall == null ? "no ball" : "no collider named " + pName)); return; }
 		lBall.SendMessage("OnCollisionEnter", new Collision(lCollider));
+		EngineHost.EndPhysicsStep();
 		Frame();
 	}
 
-	/// <summary>The ball (or the object pBall) enters every active trigger named pName, combo triggers first; then a frame.</summary>
+	/// <summary>The ball (or the object pBall) enters every active trigger named pName, combo triggers first (a physics
+	/// step); then a frame.</summary>
 	private static void Enter(string pName, string pBall)
 	{
 		GameObject lBall = Ball();
@@ -187,6 +189,7 @@ public static class Host
 		}
 		if (lBall == null || lTriggers.Count == 0) { Log("[host] " + (lBall == null ? "no ball" : "no trigger named " + pName)); return; }
 		foreach (Collider lTrigger in lTriggers) { lBall.SendMessage("OnTriggerEnter", lTrigger); }
+		EngineHost.EndPhysicsStep();
 		Frame();
 	}
 

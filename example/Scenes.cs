@@ -12,8 +12,9 @@ public static class Scenes
 	public static readonly Vector3 CameraPosition = new Vector3(0f, 1f, -3f);
 	public static readonly Vector3 BallPosition = Vector3.zero;
 	public const float HoleWallZ = 8f;
-	/// <summary>Hole names in the order of the cups (GameManager._EnvNCups) and their places (x, y) on the wall.</summary>
-	public static readonly string[] HoleNames = { "10score", "20score", "30score", "40score", "50score", "100scorel", "100scorer", "200scorel", "300scorer" };
+	/// <summary>Hole names in the order of the cups (GameManager._EnvNCups) and their places (x, y) on the wall. Combos
+	/// land on the first six cups only, so a ball into 50score or 300scorer always counts.</summary>
+	public static readonly string[] HoleNames = { "10score", "20score", "30score", "40score", "100scorer", "100scorel", "50score", "200scorel", "300scorer" };
 	private static readonly Vector2[] HolePlaces =
 	{
 		new Vector2(0f, 0f), new Vector2(0f, 0.25f), new Vector2(0f, 0.5f), new Vector2(0f, 0.75f), new Vector2(0f, 1f),

@@ -224,7 +224,9 @@ namespace UnityEngine
 
 		// ---- end of frame: destroys and level loads ----
 
-		private static void EndOfFrame()
+		/// <summary>The host's contacts (OnCollisionEnter, OnTriggerEnter) make a physics step, which runs before the
+		/// frame's Updates: the Destroy calls made in it take effect when it ends.</summary>
+		public static void EndPhysicsStep()
 		{
 			while (sPendingDestroy.Count > 0)
 			{
@@ -232,6 +234,11 @@ namespace UnityEngine
 				sPendingDestroy.Clear();
 				foreach (Object o in lList) { DestroyNow(o); }
 			}
+		}
+
+		private static void EndOfFrame()
+		{
+			EndPhysicsStep();
 			if (sPendingLevel >= 0)
 			{
 				int lLevel = sPendingLevel;
