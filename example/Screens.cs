@@ -40,7 +40,7 @@ public static class Screens
 		Rig.Btn(lRoot, "RemoveAddsBtn", "_RemoveAdsBtn", "_RemoveAdBtn");
 		Rig.Btn(lRoot, "HelpBtn");
 		Rig.Btn(lRoot, "GameCenter", "_GameCenter", "_LeadBoardBtn");
-		Rig.Btn(lRoot, "Settings", "Settings", "_SettingsBtn");
+		Rig.Btn(lRoot, "Settings", "Settings");
 		if (pScreen != typeof(MainMenuTopScreen)) { Rig.Btn(lRoot, "Back"); }
 		return Rig.Prefab(lRoot);
 	}

@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("Environment " + i, _Environment[i]._WatchVideoCount);
             }
-            for (int i = 1; i < 10; i++)
+            for (int i = 1; i < _Ball.Length; i++)
             {
                 PlayerPrefs.SetInt("Ball " + i, _Ball[i]._WatchVideoCount);
             }
@@ -162,7 +162,7 @@ public class GameManager : MonoBehaviour {
             {
                 _Environment[i]._WatchVideoCount = PlayerPrefs.GetInt("Environment " + i);
             }
-            for (int i = 1; i < 10; i++)
+            for (int i = 1; i < _Ball.Length; i++)
             {
                 _Ball[i]._WatchVideoCount = PlayerPrefs.GetInt("Ball " + i);
             }

@@ -342,7 +342,7 @@ public class ItemPageSelection : GUIItemsManager {
         {
             AudioManager.instance.NormalButtonSoundEvent();
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_Banner_Ads,string.Empty, null);
-            _screenManager.userdata = "SetPreference";
+            _screenManager.userdata = "ItemPage";
             _screenManager.LoadScreen("MoreTicket");
         }
 
