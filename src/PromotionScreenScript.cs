@@ -57,10 +57,11 @@ public class PromotionScreenScript : GUIItemsManager{
 			if(item.name == "Play"){
 
 				// Order matters: the gameplay screen and UI mode are set before the start event
-				// fires, and this screen is destroyed last.
+				// fires, and this screen is destroyed last, with no exit, so input is given back here.
 				GameManager.instance._ScreenManager.LoadScreen("GamePlay");
 				GUIManager.instance.SetUistateMode(GUIManager.GuiState.GamePlay);
 				EventManager.GameStartTrigger();
+				GameManager.instance._ScreenManager.EnableInput();
 				Destroy(this.gameObject);
 			}
 		}
