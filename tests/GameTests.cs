@@ -13,20 +13,20 @@ public class GameTests
 	public static ScoreManager Score { get { return ScoreManager.instance; } }
 	public static GameObject Ball { get { return InputManager.instance.GetBall(); } }
 
-	public static void Throws(string pHole, int pCount)
+	internal static void Throws(string pHole, int pCount)
 	{
 		for (int i = 0; i < pCount; i++) { Play.Throw(pHole); }
 	}
 
 	/// <summary>A game of nine 50s from the first ball to its game over screen.</summary>
-	public static void Game()
+	internal static void Game()
 	{
 		Throws("50score", 9);
 		Play.Run("wait 1");
 	}
 
 	/// <summary>Four games in one scene: Home and Play between them.</summary>
-	public static void FourGames()
+	internal static void FourGames()
 	{
 		Game();
 		for (int i = 0; i < 3; i++) { Play.Run("tap Home", "wait 1", "tap 5_Play", "wait 3"); Game(); }
