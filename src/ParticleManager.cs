@@ -28,13 +28,8 @@ public class ParticleManager : MonoBehaviour
     /// </summary>
     public void CreateParticle(geParticleType pType, Vector3 pPosition)
     {
-        int liIndex = (int)pType;
-        if (_ParticlePrefabs == null || liIndex >= _ParticlePrefabs.Length || _ParticlePrefabs[liIndex] == null)
-        {
-            Debug.Log("Particle prefab missing: " + pType);
-            return;
-        }
-        GameObject lParticle = (GameObject)Instantiate(_ParticlePrefabs[liIndex], pPosition, _ParticlePrefabs[liIndex].transform.rotation);
+        GameObject lPrefab = _ParticlePrefabs[(int)pType];
+        GameObject lParticle = (GameObject)Instantiate(lPrefab, pPosition, lPrefab.transform.rotation);
         mParticleObjects.Add(lParticle);
     }
 

@@ -10,18 +10,16 @@ public class PostEntryScale : MonoBehaviour
 	public float _Speed = 5f;
 
 	private Vector3 mvStartScale;
-	private bool mbHasStart;
 	private float mfTime;
 	private GUIItemsManager mScreen;
 
 	void Awake()
 	{
-		RecordStart();
+		mvStartScale = transform.localScale;
 	}
 
 	void Update()
 	{
-		RecordStart();
 		if (mScreen == null) { mScreen = GetComponentInParent<GUIItemsManager>(); }
 		if (mScreen == null || mScreen.State != eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
@@ -37,14 +35,8 @@ public class PostEntryScale : MonoBehaviour
 		Restore();
 	}
 
-	private void RecordStart()
-	{
-		if (!mbHasStart) { mvStartScale = transform.localScale; mbHasStart = true; }
-	}
-
 	private void Restore()
 	{
-		if (!mbHasStart) { return; }
 		transform.localScale = mvStartScale;
 		mfTime = 0f;
 	}

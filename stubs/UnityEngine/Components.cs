@@ -132,7 +132,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length;
-		public AudioClip() { }
 		public AudioClip(string pName, float pLength) { mName = pName; length = pLength; }
 	}
 
@@ -146,7 +145,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return mPlaying; } }
 		public void Play() { mPlaying = true; }
 		public void Pause() { mPlaying = false; }
-		public void Stop() { mPlaying = false; }
 		/// <summary>Prints "[sound] CLIPNAME".</summary>
 		public static void PlayClipAtPoint(AudioClip pClip, Vector3 pPosition, float pVolume = 1f)
 		{
@@ -161,7 +159,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D() { }
 		public Texture2D(int pWidth, int pHeight) { width = pWidth; height = pHeight; }
 	}
 

@@ -294,7 +294,6 @@ namespace UnityEngine
 			sPendingLevel = i;
 		}
 
-		internal static string LevelName(int pIndex) { return pIndex >= 0 && pIndex < sSceneNames.Count ? sSceneNames[pIndex] : ""; }
 
 		/// <summary>Destroys every scene object not kept by DontDestroyOnLoad, builds the scene, then wakes it.</summary>
 		private static void LoadNow(int pLevel)
@@ -323,7 +322,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel { get; internal set; }
-		public static string loadedLevelName { get { return EngineHost.LevelName(loadedLevel); } }
 		public static int targetFrameRate = -1;
 		/// <summary>Loads the scene at the end of the frame.</summary>
 		public static void LoadLevel(int pIndex) { EngineHost.RequestLevel(pIndex); }
@@ -339,7 +337,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return EngineHost.sFrame; } }
 
 		internal static void Advance(float pDelta)
 		{

@@ -86,11 +86,9 @@ namespace UnityEngine
 		public static void SetInt(string pKey, int pValue) { sValues[pKey] = pValue; Save(); }
 		public static void SetFloat(string pKey, float pValue) { sValues[pKey] = pValue; Save(); }
 		public static void SetString(string pKey, string pValue) { sValues[pKey] = pValue ?? ""; Save(); }
-		public static bool HasKey(string pKey) { return sValues.ContainsKey(pKey); }
-		public static void DeleteAll() { sValues.Clear(); Save(); }
 
 		/// <summary>Writes the file, if one is in use.</summary>
-		public static void Save()
+		private static void Save()
 		{
 			if (sFile == null) { return; }
 			var lLines = new List<string>();

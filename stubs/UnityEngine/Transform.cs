@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return mParent; } set { SetParent(value, true); } }
 		public Transform root { get { return ReferenceEquals(mParent, null) ? this : mParent.root; } }
-		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int pIndex) { return mChildren[pIndex]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(mChildren).GetEnumerator(); }
 
@@ -56,7 +55,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		/// <summary>World scale (parent scales multiplied, rotation ignored).</summary>
 		public Vector3 lossyScale
