@@ -217,6 +217,8 @@ public class GameManager : MonoBehaviour {
 			minputManager.enabled = true;
             minputManager.SetInputStatus(geInputStatus.resetCamera);
             miballCounting = 0;
+            _PerfectBallScore = 0;
+            _TotalBall = 0;
 
             if (minputManager.GetSplitedBall1() != null)
             {

@@ -68,7 +68,7 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void OverlayRoundWithAnyOtherHoleGivesNoBallBack()
+	public void OverlayRoundWithAnyOtherHoleGivesNoBallBackButTheNextPerfectRoundDoes()
 	{
 		Play.Start(null, GameTests.IntoOverlay);
 		Play.Run("tap 5_Play", "wait 3");
@@ -76,6 +76,10 @@ public class RulesTests
 		Play.Throw("300scorer");
 		Assert.False(Play.Printed("Extra Ball"));
 		Assert.Equal("GameOver", Play.Screen(Main));
+		Play.Run("tap Home", "wait 2", "tap 5_Play", "wait 3");
+		GameTests.Throws("100scorer", 9);
+		Assert.True(Play.Printed("Extra Ball"));
+		Assert.Equal("GamePlay", Play.Screen(Main));
 	}
 
 	// ---- power-ups ----
