@@ -188,9 +188,9 @@ public static class Scenes
 		};
 		lPowerUps2._MaxiMumNoOfPower = 2;
 
-		GameObject lAudio = Rig.Obj("AudioManager");
-		AudioManager lAudioManager = lAudio.AddComponent<AudioManager>();
-		lAudioManager._BgAudio = lAudio.AddComponent<AudioSource>();
+		// The music plays on the Main Camera's own AudioSource, the one the overlay callbacks mute.
+		AudioManager lAudioManager = lCamera.AddComponent<AudioManager>();
+		lAudioManager._BgAudio = lCamera.GetComponent<AudioSource>();
 		lAudioManager._BgSoundList.Add(new AudioClip("Track1", 30f));
 		lAudioManager._BgSoundList.Add(new AudioClip("Track2", 40f));
 		lAudioManager._BgSoundList.Add(new AudioClip("Track3", 50f));

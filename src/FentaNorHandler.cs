@@ -107,8 +107,8 @@ public class FentaNorHandler : MonoBehaviour
         Camera.main.GetComponent<AudioSource>().volume = 1;
         if (mLowScoreReplayOption)
         {
-            GameObject.Find("GameOver").GetComponent<GameOverScreen>().PlayButtonEnable();
             _PlayAgainLoad = true;
+            GameObject.Find("GameOver").GetComponent<GameOverScreen>().PlayButtonEnable();
         }
     }
 

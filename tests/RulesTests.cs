@@ -210,14 +210,17 @@ public class RulesTests
 	public void OverlayCallbacksMuteAndRestoreSoundAndTogglePlay()
 	{
 		Play.Start(null, GameTests.IntoOverlay);
-		Play.Run("sdk FentaNorShown");
-		Assert.Equal(0f, Camera.main.GetComponent<AudioSource>().volume);
+		AudioSource lMusic = Camera.main.GetComponent<AudioSource>();
+		Assert.Same(AudioManager.instance._BgAudio, lMusic);
+		Assert.True(lMusic.isPlaying);
+		Play.Run("sdk FentaNorShown", "wait 1");
+		Assert.Equal(0f, lMusic.volume);
 		Assert.Equal(AudioManager.eGameStates.Pause, AudioManager.instance._eGameStates);
 		Assert.False(Play.Active("5_Play"));
 		Play.Run("sdk FentaNorPlay");
 		Assert.True(Play.Active("5_Play"));
 		Play.Run("sdk FentaNorHidden");
-		Assert.Equal(1f, Camera.main.GetComponent<AudioSource>().volume);
+		Assert.Equal(1f, lMusic.volume);
 		Assert.Equal(AudioManager.eGameStates.Resume, AudioManager.instance._eGameStates);
 	}
 
@@ -244,6 +247,8 @@ public class RulesTests
 		Assert.True(lGameOver._PlayButton.activeSelf);
 		Play.Run("sdk FentaNorShown");
 		Assert.False(lGameOver._PlayButton.activeSelf);
+		Play.Run("sdk FentaNorHidden");
+		Assert.True(lGameOver._PlayButton.activeSelf);
 		Play.Run("wait 1", "sdk FentaNorPlay", "wait 1");
 		Assert.Equal(2, GameTests.Count("[scene] FentaNorScene"));
 	}
