@@ -4,12 +4,14 @@ using UnityEngine;
 
 /// <summary>
 /// The scenes in build order: 0 Loading, 1 MainMenu, 2 GamePlay, 3 FentaNorScene. Scenes 1-3 share one rig.
-/// The camera at CameraPosition looks along +z; the ball rests below it (screen about (240, 169)); the holes stand
-/// on a wall at z 8 (screen y about 330-410); every GUITexture sits on the grid above y 440.
+/// The camera starts at the menu view MenuCameraPosition and glides to the lane view CameraPosition, where it looks
+/// along +z; the ball rests below it (screen about (240, 169)); the holes stand on a wall at z 8 (screen y about
+/// 330-410); every GUITexture sits on the grid above y 440.
 /// </summary>
 public static class Scenes
 {
 	public static readonly Vector3 CameraPosition = new Vector3(0f, 1f, -3f);
+	public static readonly Vector3 MenuCameraPosition = new Vector3(0f, 2f, -5f);
 	public static readonly Vector3 BallPosition = Vector3.zero;
 	public const float HoleWallZ = 8f;
 	/// <summary>Hole names in the order of the cups (GameManager._EnvNCups) and their places (x, y) on the wall. Combos
@@ -47,7 +49,7 @@ public static class Scenes
 		Rig.BeginScene();
 		GameObject lCamera = Rig.Obj("Main Camera");
 		lCamera.tag = "MainCamera";
-		lCamera.transform.position = CameraPosition;
+		lCamera.transform.position = MenuCameraPosition;
 		lCamera.transform.eulerAngles = Vector3.zero;
 		lCamera.AddComponent<Camera>().fieldOfView = 60f;
 		lCamera.AddComponent<AudioSource>();
@@ -87,7 +89,8 @@ public static class Scenes
 		}
 
 		// Prefabs the game instantiates.
-		GameObject lBall = Rig.Obj("Ball", BallPosition, new Vector3(0.3f, 0.3f, 0.3f));
+		// A new ball appears a little behind its rest place and eases into it.
+		GameObject lBall = Rig.Obj("Ball", BallPosition + new Vector3(0f, 0f, -0.5f), new Vector3(0.3f, 0.3f, 0.3f));
 		Rig.Box(lBall, false, "ball");
 		Rigidbody lBody = lBall.AddComponent<Rigidbody>();
 		lBody.isKinematic = true;

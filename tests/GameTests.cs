@@ -219,7 +219,13 @@ public class GameTests
 	[Fact]
 	public void SceneScriptsMoveScrollBlinkAndRetextureTheirObjects()
 	{
-		Play.Start(null, "wait 3", "tap Normal Mode", "wait 1", "tap Enter", "wait 1", "tap 3_ballrightBtn", "tap 5_Play Fentanor", "wait 0.1");
+		Play.Start(null, "wait 3", "tap Normal Mode", "wait 1", "tap Enter", "wait 0.0167");
+		Transform lCamera = Camera.main.transform;
+		Assert.NotEqual(Scenes.CameraPosition, lCamera.position);
+		Play.Run("wait 1");
+		Assert.Equal(Scenes.CameraPosition, lCamera.position);
+		Assert.False(lCamera.GetComponent<CameraMoveMent>().enabled);
+		Play.Run("tap 3_ballrightBtn", "tap 5_Play Fentanor", "wait 0.1");
 		string[] lTurning = { "RotateBG", "TestRorate", "BallRotation", "BallTumble" };
 		Quaternion[] lTurns = new Quaternion[4];
 		for (int i = 0; i < 4; i++) { lTurns[i] = GameObject.Find(lTurning[i]).transform.rotation; }
