@@ -349,15 +349,14 @@ public class AudioManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each frame moves the volume a fraction speed*deltaTime of the remaining gap, giving an
-	/// easing curve rather than a linear fade; e.g. pftime 2 at 60 fps closes about 0.8% of the gap
-	/// per frame.
+	/// Each frame moves the volume speed*deltaTime toward the target, a linear fade that stops on
+	/// it; e.g. pftime 2 takes 2 seconds from silence to full volume.
 	/// </summary>
 	public void ChangeVolume(float pfcurrentSound,float pftargetSound,float pftime)
 	{
 		float speed =(1/pftime);
 		
-		mfsound= Mathf.Lerp(pfcurrentSound,pftargetSound,(speed*Time.deltaTime));
+		mfsound= Mathf.MoveTowards(pfcurrentSound,pftargetSound,(speed*Time.deltaTime));
 		transform.gameObject.GetComponent<AudioSource>().volume=mfsound;
 		
 	}

@@ -199,6 +199,8 @@ public class RulesTests
 			Assert.Equal(0f, lAudio._BgAudio.volume);
 			Play.Run("wait 1");
 			Assert.True(lAudio._BgAudio.volume > 0.2f);
+			Play.Run("wait 2");
+			Assert.True(lAudio._BgAudio.volume > 0.99f);
 			lTracks.Add(lAudio._CurrentBgAudioClip.name);
 		}
 		Assert.Equal(3, new HashSet<string>(lTracks).Count);
