@@ -333,7 +333,7 @@ public class InputManager : MonoBehaviour
                 {
                     // When the pointer does not move on either axis, the throw's start point moves
                     // to the ball's current spot, so the direction only covers the latest motion.
-                    if (Input.GetAxis("Mouse X") == 0 || Input.GetAxis("Mouse Y") == 0)
+                    if (Input.GetAxis("Mouse X") == 0 && Input.GetAxis("Mouse Y") == 0)
                     {
                         mvstartPositionInWorld = mgBall.transform.position;
                         mvstartPositionInWorld.z = _BallDefaltPos.z;
@@ -351,10 +351,9 @@ public class InputManager : MonoBehaviour
                                 mvtemp = mhit.point - mPosDifference;
 
                                 mvtemp.x = Mathf.Clamp(mvtemp.x, _BallMinXValue, _BallMaxXValue);
-                                // After clamping, a value on either edge fails this strict test,
-                                // so the ball stops just short of the limits instead of sitting on
-                                // them.
-                                if (mvtemp.x > _BallMinXValue && mvtemp.x < _BallMaxXValue)
+                                // After clamping, a finger past a side limit keeps the ball on
+                                // that limit, still following the drag forward.
+                                if (mvtemp.x >= _BallMinXValue && mvtemp.x <= _BallMaxXValue)
                                 {
                                     mgBall.transform.position = mvtemp;
                                 }
@@ -476,9 +475,9 @@ public class InputManager : MonoBehaviour
             case geInputStatus.afterThrow:
                 break;
             case geInputStatus.resetCamera:
-                // Exact equality ends the ease only once MoveTowards lands precisely on the
-                // target, which it does when the step covers the remaining distance.
-                if (!_UserCamera.position.Equals(_CamDefaultPosition) || !_UserCamera.eulerAngles.Equals(mvcamDefaultRotation))
+                // The ease ends once both are approximately on the target: euler angles read back
+                // from the rotation carry a small float error, so exact equality may never hold.
+                if (_UserCamera.position != _CamDefaultPosition || _UserCamera.eulerAngles != mvcamDefaultRotation)
                 {
                     _UserCamera.position = Vector3.MoveTowards(_UserCamera.position, _CamDefaultPosition, 3 * Time.deltaTime);
                     _UserCamera.eulerAngles = Vector3.MoveTowards(_UserCamera.eulerAngles, mvcamDefaultRotation, 3 * Time.deltaTime);
