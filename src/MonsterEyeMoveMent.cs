@@ -53,6 +53,8 @@ public class MonsterEyeMoveMent : MonoBehaviour {
             offset.x = Mathf.MoveTowards(offset.x, PtargetOffset, pfspeed);
             _mMyMaterial.mainTextureOffset = offset;
         }
+        // Update scrolls on from the new offset.
+        mfXoffset = PtargetOffset;
         isCalled = true;
     }
 

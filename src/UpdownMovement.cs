@@ -39,7 +39,7 @@ public class UpdownMovement : MonoBehaviour
             case geMovementType.down:
                 if (transform.position.y > mfDownMovementLimit)
                 {
-                    transform.Translate(-transform.up * 0.5f * Time.deltaTime);
+                    transform.Translate(-transform.up * _moveMentSpeed * Time.deltaTime);
                 }
                 else
                 {

@@ -240,10 +240,20 @@ public class GameTests
 		for (int i = 0; i < 4; i++) { Assert.NotEqual(lTurns[i], GameObject.Find(lTurning[i]).transform.rotation); }
 		Assert.True(Get<AddMoveMent>("AddMoveMent")._mMyMaterial.mainTextureOffset.x > 0.1f);
 		Assert.True(Get<OffSetManager>("OffSetManager")._mMyMaterial.mainTextureOffset.x > 0.1f);
-		float lfEye = Get<MonsterEyeMoveMent>("MonsterEye")._mMyMaterial.mainTextureOffset.x;
+		MonsterEyeMoveMent lEye = Get<MonsterEyeMoveMent>("MonsterEye");
+		float lfEye = lEye._mMyMaterial.mainTextureOffset.x;
 		Assert.True(lfEye != 0f && Mathf.Abs(lfEye) <= 0.11f);
-		float lfY = GameObject.Find("UpdownMovement").transform.position.y;
+		float lfTarget = lfEye > 0f ? -0.08f : 0.08f;
+		lEye.ChangeOffSet(lfTarget, 0.01f);
+		Transform lUpDown = GameObject.Find("UpdownMovement").transform;
+		float lfY = lUpDown.position.y;
 		Assert.True(lfY != 1f && lfY > 0.78f && lfY < 1.22f);
+		lUpDown.position = new Vector3(3f, 1f, 8f);
+		lUpDown.GetComponent<UpdownMovement>()._movementType = geMovementType.down;
+		lUpDown.GetComponent<UpdownMovement>()._moveMentSpeed = 2f;
+		Play.Run("wait 0.0167");
+		Assert.True(Mathf.Abs(lEye._mMyMaterial.mainTextureOffset.x - lfTarget) <= 0.0021f);
+		Assert.True(Mathf.Abs(lUpDown.position.y - (1f - 2f / 60f)) < 0.001f);
 		float lfScale = GameObject.Find("ScaleObject").transform.localScale.x;
 		Assert.True(lfScale > 1f && lfScale <= 1.2f);
 		Vector3 lDrifted = GameObject.Find("UICameraController").transform.position;
