@@ -140,9 +140,13 @@ public class PowerUpScreen : GUIItemsManager
     mPowerUpManager.UpdatePowerUpCounter(gePowerUpType.splitBall, -1);
     break;
    case gePowerUpType.tapHole:
-    // Tap-on-hole needs a ball present, and it also switches input to tap-on-hole mode.
-    minputmanager.GetBall().GetComponent<BallHandler>().AddPowerUp(gePowerUpType.tapHole);
-    minputmanager.SetInputStatus(geInputStatus.tapOnhole);
+    // With a ball present, tap-on-hole also switches input to tap-on-hole mode. The counter drops
+    // by one either way, as for split ball.
+    if (minputmanager.GetBall() != null)
+    {
+     minputmanager.GetBall().GetComponent<BallHandler>().AddPowerUp(gePowerUpType.tapHole);
+     minputmanager.SetInputStatus(geInputStatus.tapOnhole);
+    }
     mPowerUpManager.UpdatePowerUpCounter(gePowerUpType.tapHole, -1);
     break;
   }
