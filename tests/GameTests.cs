@@ -1,4 +1,5 @@
-// One test for each of jobs 8-15, 18, 21 and 23 of shared/JOBS.md, and the helpers RulesTests shares.
+// One test each for play, combos, the perfect round, power-ups, pause, game over, promotion, sound, the overlay
+// and scene motion, and the helpers RulesTests shares.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1, 2, 3, 4, 17, 20, 22: launch, the three menus, help and settings, ads requests and saved progress.
+// Launch, the three menus, help and settings, ads requests and saved progress.
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The rules and branches jobs 8-15, 18, 21 and 23 rest on: tickets and best score, the run of hits, combos,
+// The rules and branches the game rests on: tickets and best score, the run of hits, combos,
 // power-up counts, pause, promotion, music, overlay callbacks and the screen framework.
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Jobs 5, 6, 7, 16, 19: the preference screen, the item page, unlocking, the tickets shop and purchase answers.
+// The preference screen, the item page, unlocking, the tickets shop and purchase answers.
 using UnityEngine;
 using Xunit;
 
