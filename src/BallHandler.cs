@@ -277,7 +277,7 @@ public class BallHandler : MonoBehaviour
 	public	void SplitBall()
 	{
 		// instatntiation of the first split ball...
-		GameObject ball1 = Instantiate(transform.gameObject) as GameObject;
+		GameObject ball1 = Instantiate(transform.gameObject);
 		ball1.tag="splitedBall";
 		ball1.name="splitedBall1";
 		Vector3 velocity = GetComponent<Rigidbody>().velocity;
@@ -287,7 +287,7 @@ public class BallHandler : MonoBehaviour
 
 
 		// instatntiation of the sescond split ball...
-		GameObject ball2 = Instantiate(transform.gameObject) as GameObject;
+		GameObject ball2 = Instantiate(transform.gameObject);
 		ball2.tag="splitedBall";
 		ball2.name="splitedBall2";
 		

@@ -470,7 +470,7 @@ public class GameManager : MonoBehaviour {
                 miballCounting++;
 
             Quaternion lQuaternion = Random.rotation;
-			GameObject ldupBall = (GameObject)Instantiate(_BallPrefab, _BallPrefab.transform.position, lQuaternion);
+			GameObject ldupBall = Instantiate(_BallPrefab, _BallPrefab.transform.position, lQuaternion);
             EventManager.ActiveObjects.Add(ldupBall);
             minputManager.AssignBallRef(ldupBall);
             GenerateCombo(ScoreManager.GetInsTnce().GetContinuousHit());
@@ -493,7 +493,7 @@ public class GameManager : MonoBehaviour {
         {
             Destroy(mprojector);
         }
-        mprojector = (GameObject)Instantiate(_Projector);
+        mprojector = Instantiate(_Projector);
         mprojector.name = "Projector";
         minputManager.GetBall().GetComponent<BallHandler>().SetProjectorPosition(mprojector.transform);
     }
@@ -555,22 +555,22 @@ public class GameManager : MonoBehaviour {
                     switch (liComboIndex)
                     {
                         case 0:
-                            comboObject = (GameObject)Instantiate(_TicketIncreasor[piContinuousHit - 1], _Cups[liRotIndex].position, _TicketIncreasor[piContinuousHit - 1].transform.rotation);
+                            comboObject = Instantiate(_TicketIncreasor[piContinuousHit - 1], _Cups[liRotIndex].position, _TicketIncreasor[piContinuousHit - 1].transform.rotation);
                             comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
                             ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = (GameObject)Instantiate(_TicketIcon, _Cups[liRotIndex].position, _TicketIcon.transform.rotation);
+                            mgComboIcon = Instantiate(_TicketIcon, _Cups[liRotIndex].position, _TicketIcon.transform.rotation);
                             break;
                         case 1:
-                            comboObject = (GameObject)Instantiate(_BallIncreasor, _Cups[liRotIndex].position, _BallIncreasor.transform.rotation);
+                            comboObject = Instantiate(_BallIncreasor, _Cups[liRotIndex].position, _BallIncreasor.transform.rotation);
                             comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
                             ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = (GameObject)Instantiate(_BallRepresentation, _Cups[liRotIndex].position, _BallRepresentation.transform.rotation);
+                            mgComboIcon = Instantiate(_BallRepresentation, _Cups[liRotIndex].position, _BallRepresentation.transform.rotation);
                             break;
                         case 2:
-                            comboObject = (GameObject)Instantiate(_ExtraPoint[piContinuousHit - 1], _Cups[liRotIndex].position, _ExtraPoint[piContinuousHit - 1].transform.rotation);
+                            comboObject = Instantiate(_ExtraPoint[piContinuousHit - 1], _Cups[liRotIndex].position, _ExtraPoint[piContinuousHit - 1].transform.rotation);
                             comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
                             ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = (GameObject)Instantiate(_ExtraPointIcon, _Cups[liRotIndex].position, _ExtraPointIcon.transform.rotation);
+                            mgComboIcon = Instantiate(_ExtraPointIcon, _Cups[liRotIndex].position, _ExtraPointIcon.transform.rotation);
                             break;
                     }
 

@@ -29,7 +29,7 @@ public class ParticleManager : MonoBehaviour
     public void CreateParticle(geParticleType pType, Vector3 pPosition)
     {
         GameObject lPrefab = _ParticlePrefabs[(int)pType];
-        GameObject lParticle = (GameObject)Instantiate(lPrefab, pPosition, lPrefab.transform.rotation);
+        GameObject lParticle = Instantiate(lPrefab, pPosition, lPrefab.transform.rotation);
         mParticleObjects.Add(lParticle);
     }
 

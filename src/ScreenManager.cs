@@ -72,7 +72,7 @@ public class ScreenManager : MonoBehaviour
 			Debug.Log("ScreenManager: no screen prefab named " + pName);
 			return;
 		}
-		GameObject lScreen = Instantiate(lPrefab) as GameObject;
+		GameObject lScreen = Instantiate(lPrefab);
 		lScreen.name = pName;
 		mcurGUIItemsManager = lScreen.GetComponent<GUIItemsManager>();
 		if (mcurGUIItemsManager != null)
