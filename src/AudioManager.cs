@@ -335,8 +335,7 @@ public class AudioManager : MonoBehaviour {
 		
 		// A Music value of 0 means music is on; otherwise the clip is paused and mbIsPaused
 		// freezes the countdown.
-		int muisicState=PlayerPrefs.GetInt("Music");
-		if(muisicState ==0)
+		if(PlayerPrefs.GetInt("Music") ==0)
 		{
 			mbIsPaused=false;
 			_BgAudio.GetComponent<AudioSource>().Play();

@@ -624,8 +624,7 @@ public class GameManager : MonoBehaviour {
 		float liPart2 = Mathf.Sin (2 * liiterationAngleInDegree * Mathf.Deg2Rad) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad);
 		float liPart3 = 2 * Mathf.Sin (lfAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin(liiterationAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin (liiterationAngleInDegree * Mathf.Deg2Rad);
 		float liPart45 = liPart2 - liPart3;
-        float liSpeed = Mathf.Sqrt(liPart1/liPart45);
-        return liSpeed; 
+        return Mathf.Sqrt(liPart1/liPart45);
     }
 
     /// <summary>

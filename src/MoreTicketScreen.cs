@@ -20,7 +20,7 @@ public class MoreTicketScreen : GUIItemsManager
  void Start()
  {
   Init();
-  mgameManager = GameManager.instance;;
+  mgameManager = GameManager.instance;
   // _Description and GameManager._MoreTicket need at least as many entries as _Cost. For example,
   // a cost of 0.99 shows "$ 0.99", and 100 tickets shows "100 Coins".
   for (int i = 0; i < _Cost.Length; i++ )

@@ -51,7 +51,6 @@ public class PreferenceSelection : GUIItemsManager
 	private int WatchVideoValue;
 	void Awake ()
 	{
-		bool Val = true;
 		mGameManager=GameManager.instance;
 		mScoreManager=ScoreManager.GetInsTnce();
 		if (_fentaNorPlay)
@@ -60,12 +59,11 @@ public class PreferenceSelection : GUIItemsManager
 		AssignText();
 		if (GameSceneHandler.Instance._eGameStates == GameSceneHandler.eGameStates.M_Sports_Mode)
 		{
-			bool check = FentaNorConstants._BackButtonEnable;
-			if (check == false)
+			if (FentaNorConstants._BackButtonEnable == false)
 			{
 				Invoke("BackButttonEnable", 2f);
 			}
-			else if(check == Val)
+			else if(FentaNorConstants._BackButtonEnable)
 			{
 				Invoke("BackButttonEnable", 0.2f);
 			}
@@ -150,10 +148,7 @@ public class PreferenceSelection : GUIItemsManager
 	
 	public override void OnBackButton(string pString)
 	{
-		bool Val = true;
-		bool check = false;
-		check = mBackQuit;
-		if(check == false)
+		if(mBackQuit == false)
 		{
 			if (GameSceneHandler.Instance._eGameStates == GameSceneHandler.eGameStates.M_Sports_Mode)
 			{
@@ -174,7 +169,7 @@ public class PreferenceSelection : GUIItemsManager
 			}
 			mBackQuit = true;
 		}
-		else if(check == Val)
+		else if(mBackQuit)
 		{
 			
 			FentaNorHandler.Instance.DeInit();
