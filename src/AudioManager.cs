@@ -312,9 +312,9 @@ public class AudioManager : MonoBehaviour {
 			
 		// Random.Range with ints excludes the upper bound, so the index is always valid within
 		// _CurrentList.
-		int myPly = Random.Range(0,iNumplaylist);
-		tempClip=_BgSoundList[_CurrentList[myPly]] ;
-		_CurrentList.RemoveAt(myPly);
+		int iRandomIndex = Random.Range(0,iNumplaylist);
+		tempClip=_BgSoundList[_CurrentList[iRandomIndex]] ;
+		_CurrentList.RemoveAt(iRandomIndex);
 
 		return tempClip;
 	}

@@ -23,7 +23,7 @@ public class BallHandler : MonoBehaviour
 	private ComboObject mcomboObject;
 	private geComboType  mcombotype;
 	private Transform mProjector;
-	private Vector3 mfProjectorHightDiff;
+	private Vector3 mvProjectorHightDiff;
 
 	public  Renderer _Ball;
 
@@ -54,7 +54,7 @@ public class BallHandler : MonoBehaviour
 	{
 		if(mProjector!=null)
 		{
-			mProjector.position=transform.position + mfProjectorHightDiff;
+			mProjector.position=transform.position + mvProjectorHightDiff;
 		}
 		if(Input.GetMouseButtonDown(0) && InputManager.instance.GetInputStatus()==geInputStatus.afterThrow)
 		{
@@ -351,7 +351,7 @@ public class BallHandler : MonoBehaviour
 		{
 			mProjector.position=transform.position;
 			// Keeps the projector 0.25 units above the ball each frame in Update.
-			mfProjectorHightDiff=0.25f*Vector3.up;
+			mvProjectorHightDiff=0.25f*Vector3.up;
 		}
 	}
 }

@@ -415,22 +415,22 @@ public class GameManager : MonoBehaviour {
 			marrftargetSpeed[j] = lfTempTargetSpeed;
             marrftargetDeviationSpeed[j] = Mathf.Abs((lfTempTargetSpeed) - pball.GetComponent<Rigidbody>().velocity.magnitude);
         }
-        int li = 0;
-        float imin = marrftargetDeviationSpeed[li];
+        int liNearestCup = 0;
+        float lfMinDeviation = marrftargetDeviationSpeed[liNearestCup];
         for(int i=1; i < marrftargetDeviationSpeed.Length; i++)
         {
-            if(marrftargetDeviationSpeed[i] < imin)
+            if(marrftargetDeviationSpeed[i] < lfMinDeviation)
             { 
-                imin = marrftargetDeviationSpeed[i];
-                li = i;
+                lfMinDeviation = marrftargetDeviationSpeed[i];
+                liNearestCup = i;
             }
         }
 
-        float collectrate = (marrftargetDeviationSpeed[li] * 100) / pball.GetComponent<Rigidbody>().velocity.magnitude;
+        float lfDeviationPercentage = (marrftargetDeviationSpeed[liNearestCup] * 100) / pball.GetComponent<Rigidbody>().velocity.magnitude;
 
-        if(collectrate <= _AccuracyPercentage)
+        if(lfDeviationPercentage <= _AccuracyPercentage)
         { 
-            lfTempTargetSpeed = marrftargetSpeed[li];
+            lfTempTargetSpeed = marrftargetSpeed[liNearestCup];
         }
         else
         { 
@@ -606,25 +606,25 @@ public class GameManager : MonoBehaviour {
 	/// <param name="pisVelocity">If set to <c>true</c> requested speed is velocity.</param>in case of false requested speed is 45 degree.
 	public float ProjectileSpeed(Vector3 ptargetPoint, Transform pobjectToMove, bool pisVelocity)
     {
-		float liiterationAngleInDegree;
+		float lfLaunchAngleInDegree;
         Vector3 ldistanceBetweenTarget = ptargetPoint - pobjectToMove.position;
         Vector3 ldistanceBetweenTargetCalculatedForAngle = ldistanceBetweenTarget;
         ldistanceBetweenTargetCalculatedForAngle.y = 0;
 		float lfAngleInDegree =  Vector3.Angle(ldistanceBetweenTargetCalculatedForAngle,ldistanceBetweenTarget);
         if(pisVelocity)
         {
-            liiterationAngleInDegree =  Vector3.Angle(ldistanceBetweenTarget,pobjectToMove.GetComponent<Rigidbody>().velocity);
+            lfLaunchAngleInDegree =  Vector3.Angle(ldistanceBetweenTarget,pobjectToMove.GetComponent<Rigidbody>().velocity);
         }
         else
         {
-           liiterationAngleInDegree = 45;
+           lfLaunchAngleInDegree = 45;
         }
 		float lfDistanceBetweenTarget = ldistanceBetweenTarget.magnitude;
-		float liPart1 =  lfDistanceBetweenTarget * Mathf.Abs(Physics.gravity.y) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad);
-		float liPart2 = Mathf.Sin (2 * liiterationAngleInDegree * Mathf.Deg2Rad) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad);
-		float liPart3 = 2 * Mathf.Sin (lfAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin(liiterationAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin (liiterationAngleInDegree * Mathf.Deg2Rad);
-		float liPart45 = liPart2 - liPart3;
-        return Mathf.Sqrt(liPart1/liPart45);
+		float lfPart1 =  lfDistanceBetweenTarget * Mathf.Abs(Physics.gravity.y) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad);
+		float lfPart2 = Mathf.Sin (2 * lfLaunchAngleInDegree * Mathf.Deg2Rad) * Mathf.Cos(lfAngleInDegree * Mathf.Deg2Rad);
+		float lfPart3 = 2 * Mathf.Sin (lfAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin(lfLaunchAngleInDegree * Mathf.Deg2Rad) * Mathf.Sin (lfLaunchAngleInDegree * Mathf.Deg2Rad);
+		float lfDenominator = lfPart2 - lfPart3;
+        return Mathf.Sqrt(lfPart1/lfDenominator);
     }
 
     /// <summary>
@@ -653,31 +653,31 @@ public class GameManager : MonoBehaviour {
     {
         return mVTapPodition;
     }
-    public string UpdateStringDataInDevice(string pkey,string pid, bool pisFromDevice)
+    public string UpdateStringDataInDevice(string pkey,string pvalue, bool pisFromDevice)
     {
         if(pisFromDevice)
         {
          return PlayerPrefs.GetString(pkey);
         }
-        PlayerPrefs.SetString(pkey,pid);
+        PlayerPrefs.SetString(pkey,pvalue);
         return string.Empty;
     }
-    public int UpdateIntDataInDevice(string pkey, int pid, bool pisFromDevice)
+    public int UpdateIntDataInDevice(string pkey, int pvalue, bool pisFromDevice)
     {
         if(pisFromDevice)
         {
             return PlayerPrefs.GetInt(pkey);
         }
-        PlayerPrefs.SetInt(pkey,pid);
+        PlayerPrefs.SetInt(pkey,pvalue);
         return 0;
     }
-    public float UpdateFloatDataInDevice(string pkey,float pid, bool pisFromDevice)
+    public float UpdateFloatDataInDevice(string pkey,float pvalue, bool pisFromDevice)
     {
         if(pisFromDevice)
         {
             return PlayerPrefs.GetFloat(pkey);
         }
-        PlayerPrefs.SetFloat(pkey,pid);
+        PlayerPrefs.SetFloat(pkey,pvalue);
         return 0;
     }
     public void SeTEnvironMentCondition()
@@ -836,18 +836,18 @@ public class GameManager : MonoBehaviour {
         }
 
         Texture2D NotifcationData;
-        int i = _CurrentList.Count;
+        int liCount = _CurrentList.Count;
 
-        if (i <= 0)
+        if (liCount <= 0)
         {
             for(int j = 0; j < _NotificationList.Count; j++)
             {
                 _CurrentList.Add(j);
             }
-            i = _CurrentList.Count;
+            liCount = _CurrentList.Count;
         }
 
-        int index = Random.Range(0, i);
+        int index = Random.Range(0, liCount);
         NotifcationData = _NotificationList[_CurrentList[index]];
         _CurrentList.RemoveAt(index);
         return NotifcationData;

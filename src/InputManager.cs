@@ -76,7 +76,7 @@ public class InputManager : MonoBehaviour
 
     private Vector3 mvballThrowDir;
 
-    private Vector3 mvtemp;
+    private Vector3 mvDragPoint;
 
     private Vector3 mvPlaneForward;
 
@@ -318,8 +318,8 @@ public class InputManager : MonoBehaviour
                             mray = _UserCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
                             if (Physics.Raycast(mray, out mhit))
                             {
-                                mvtemp = mhit.point;
-                                mPosDifference = mvtemp - mgBall.transform.position;
+                                mvDragPoint = mhit.point;
+                                mPosDifference = mvDragPoint - mgBall.transform.position;
                                 mvstartPositionInWorld = mgBall.transform.position;
                                 mInputStatus = geInputStatus.hold;
                                 SetInputStatusCondition();
@@ -348,14 +348,14 @@ public class InputManager : MonoBehaviour
                         {
                             if (mhit.collider.tag == "userarea")
                             {
-                                mvtemp = mhit.point - mPosDifference;
+                                mvDragPoint = mhit.point - mPosDifference;
 
-                                mvtemp.x = Mathf.Clamp(mvtemp.x, _BallMinXValue, _BallMaxXValue);
+                                mvDragPoint.x = Mathf.Clamp(mvDragPoint.x, _BallMinXValue, _BallMaxXValue);
                                 // After clamping, a finger past a side limit keeps the ball on
                                 // that limit, still following the drag forward.
-                                if (mvtemp.x >= _BallMinXValue && mvtemp.x <= _BallMaxXValue)
+                                if (mvDragPoint.x >= _BallMinXValue && mvDragPoint.x <= _BallMaxXValue)
                                 {
-                                    mgBall.transform.position = mvtemp;
+                                    mgBall.transform.position = mvDragPoint;
                                 }
                             }
                         }

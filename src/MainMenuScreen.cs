@@ -63,11 +63,11 @@ public class MainMenuScreen : GUIItemsManager
   if (_IsAndroid && _GameCenter != null && _NormalAndroidGameCenterTexture != null && _PressedAndroidGameCenterTexture != null)
   {
    _GameCenter.texture = _NormalAndroidGameCenterTexture;
-   GUIItemButton data = _GameCenter.GetComponent<GUIItemButton>();
-   data._texNormalState = _NormalAndroidGameCenterTexture;
-   data._texSelectedState = _PressedAndroidGameCenterTexture;
-   data._texHoverState = _NormalAndroidGameCenterTexture;
-   data._texDisabledState = _NormalAndroidGameCenterTexture;
+   GUIItemButton lButton = _GameCenter.GetComponent<GUIItemButton>();
+   lButton._texNormalState = _NormalAndroidGameCenterTexture;
+   lButton._texSelectedState = _PressedAndroidGameCenterTexture;
+   lButton._texHoverState = _NormalAndroidGameCenterTexture;
+   lButton._texDisabledState = _NormalAndroidGameCenterTexture;
   }
  }
 

@@ -105,9 +105,9 @@ public class PopupManger : MonoBehaviour {
         }
     }
 
-    public void EnableInput(bool istrue)
+    public void EnableInput(bool pEnable)
     {
-        if(istrue)
+        if(pEnable)
         {
             GameManager.instance._ScreenManager.EnableInput();
         }
