@@ -361,7 +361,7 @@ public class InputManager : MonoBehaviour
                         }
                         // The throw timer starts the first frame the ball is 0.1 units ahead of
                         // its resting depth.
-                        if (mgBall.transform.position.z >= (_BallDefaltPos.z + 0.1f) && mbisFirstTime)
+                        if (mgBall.transform.position.z >= (_BallDefaltPos.z + mffirstBoundry) && mbisFirstTime)
                         {
                             mftimeBeforeThrow = Time.time;
                             mbisFirstTime = false;
@@ -380,7 +380,7 @@ public class InputManager : MonoBehaviour
                 {
                     // On release the ball is thrown if it moved forward at least 0.1; if not, the
                     // camera and ball ease back to the resting depth.
-                    if (mgBall.transform.position.z >= (_BallDefaltPos.z + 0.1f))
+                    if (mgBall.transform.position.z >= (_BallDefaltPos.z + mffirstBoundry))
                     {
                         mInputStatus = geInputStatus.Throw;
                         SetInputStatusCondition();
