@@ -682,10 +682,10 @@ public class ItemPageSelection : GUIItemsManager {
 
 	}
 
-    public void BuyEnvironMent(int _EnvironmentNumber)
+    public void BuyEnvironMent(int pEnvironmentNumber)
     {
-        mGameManager.UpdateIntDataInDevice("isEnViornment" + _EnvironmentNumber + "Available", 1, false);
-        mGameManager._Environment[_EnvironmentNumber]._IsAvailable = true;
+        mGameManager.UpdateIntDataInDevice("isEnViornment" + pEnvironmentNumber + "Available", 1, false);
+        mGameManager._Environment[pEnvironmentNumber]._IsAvailable = true;
         ChKenvironMentLockingCondition();
         AssignText();
     }

@@ -45,16 +45,16 @@ public class MonsterEyeMoveMent : MonoBehaviour {
     /// Reaches the target x offset within this single call, moving by pfspeed per pass, so pfspeed
     /// must be above 0.
     /// </summary>
-    public void ChangeOffSet(float PtargetOffset, float pfspeed)
+    public void ChangeOffSet(float ptargetOffset, float pfspeed)
     {
-        while (_mMyMaterial.mainTextureOffset.x != PtargetOffset)
+        while (_mMyMaterial.mainTextureOffset.x != ptargetOffset)
         {
             Vector2 offset = _mMyMaterial.mainTextureOffset;
-            offset.x = Mathf.MoveTowards(offset.x, PtargetOffset, pfspeed);
+            offset.x = Mathf.MoveTowards(offset.x, ptargetOffset, pfspeed);
             _mMyMaterial.mainTextureOffset = offset;
         }
         // Update scrolls on from the new offset.
-        mfXoffset = PtargetOffset;
+        mfXoffset = ptargetOffset;
         isCalled = true;
     }
 

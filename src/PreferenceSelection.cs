@@ -727,10 +727,10 @@ public class PreferenceSelection : GUIItemsManager
 	/// <summary>
 	/// Buy Env..
 	/// </summary>
-	/// <param name="_EnvironmentNumber">_ EnvironmentNumber.</param>
-	public void BuyEnvironMent(int _EnvironmentNumber){
-		mGameManager.UpdateIntDataInDevice("isEnViornment"+_EnvironmentNumber+"Available",1,false);
-		mGameManager._Environment[_EnvironmentNumber]._IsAvailable=true;
+	/// <param name="pEnvironmentNumber">environment number.</param>
+	public void BuyEnvironMent(int pEnvironmentNumber){
+		mGameManager.UpdateIntDataInDevice("isEnViornment"+pEnvironmentNumber+"Available",1,false);
+		mGameManager._Environment[pEnvironmentNumber]._IsAvailable=true;
 		ChKenvironMentLockingCondition();
 		AssignText();
 	}
