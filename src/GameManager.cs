@@ -521,7 +521,7 @@ public class GameManager : MonoBehaviour {
                         {
                             return;
                         }
-                        int liRotIndex = UnityEngine.Random.Range(0, 6);
+                        int liCupIndex = UnityEngine.Random.Range(0, 6);
                         int liComboIndex = UnityEngine.Random.Range(1, 2);
                         if (piContinuousHit > 10)
                         {
@@ -545,7 +545,7 @@ public class GameManager : MonoBehaviour {
                     {
                         return;
                     }
-                    int liRotIndex = UnityEngine.Random.Range(0, 6);
+                    int liCupIndex = UnityEngine.Random.Range(0, 6);
                     int liComboIndex = UnityEngine.Random.Range(0, 3);
                     if (piContinuousHit > 10)
                     {
@@ -555,22 +555,22 @@ public class GameManager : MonoBehaviour {
                     switch (liComboIndex)
                     {
                         case 0:
-                            comboObject = Instantiate(_TicketIncreasor[piContinuousHit - 1], _Cups[liRotIndex].position, _TicketIncreasor[piContinuousHit - 1].transform.rotation);
-                            comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
-                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = Instantiate(_TicketIcon, _Cups[liRotIndex].position, _TicketIcon.transform.rotation);
+                            comboObject = Instantiate(_TicketIncreasor[piContinuousHit - 1], _Cups[liCupIndex].position, _TicketIncreasor[piContinuousHit - 1].transform.rotation);
+                            comboObject.transform.GetChild(0).name = _Cups[liCupIndex].transform.parent.name;
+                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liCupIndex].position);
+                            mgComboIcon = Instantiate(_TicketIcon, _Cups[liCupIndex].position, _TicketIcon.transform.rotation);
                             break;
                         case 1:
-                            comboObject = Instantiate(_BallIncreasor, _Cups[liRotIndex].position, _BallIncreasor.transform.rotation);
-                            comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
-                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = Instantiate(_BallRepresentation, _Cups[liRotIndex].position, _BallRepresentation.transform.rotation);
+                            comboObject = Instantiate(_BallIncreasor, _Cups[liCupIndex].position, _BallIncreasor.transform.rotation);
+                            comboObject.transform.GetChild(0).name = _Cups[liCupIndex].transform.parent.name;
+                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liCupIndex].position);
+                            mgComboIcon = Instantiate(_BallRepresentation, _Cups[liCupIndex].position, _BallRepresentation.transform.rotation);
                             break;
                         case 2:
-                            comboObject = Instantiate(_ExtraPoint[piContinuousHit - 1], _Cups[liRotIndex].position, _ExtraPoint[piContinuousHit - 1].transform.rotation);
-                            comboObject.transform.GetChild(0).name = _Cups[liRotIndex].transform.parent.name;
-                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liRotIndex].position);
-                            mgComboIcon = Instantiate(_ExtraPointIcon, _Cups[liRotIndex].position, _ExtraPointIcon.transform.rotation);
+                            comboObject = Instantiate(_ExtraPoint[piContinuousHit - 1], _Cups[liCupIndex].position, _ExtraPoint[piContinuousHit - 1].transform.rotation);
+                            comboObject.transform.GetChild(0).name = _Cups[liCupIndex].transform.parent.name;
+                            ParticleManager.instance.CreateParticle(geParticleType.comboparticle, _Cups[liCupIndex].position);
+                            mgComboIcon = Instantiate(_ExtraPointIcon, _Cups[liCupIndex].position, _ExtraPointIcon.transform.rotation);
                             break;
                     }
 

@@ -4,7 +4,7 @@ public class GuiIndicator : MonoBehaviour
 {
 	public GUITexture _Indicator;
 	public Texture2D[] _IndicatorImage;
-	int i = 0;
+	int miImageIndex = 0;
 
 	void Start ()
 	{
@@ -19,13 +19,13 @@ public class GuiIndicator : MonoBehaviour
 	{
 		// Index steps before use, so the first frame shown is element 1, wrapping to 0 at Length;
 		// e.g. with 3 textures: 1, 2, 0, 1.
-		i++;
-		if (i == _IndicatorImage.Length)
+		miImageIndex++;
+		if (miImageIndex == _IndicatorImage.Length)
 		{
-			i=0;
+			miImageIndex=0;
 		}
 	
-		_Indicator.texture = _IndicatorImage[i];
+		_Indicator.texture = _IndicatorImage[miImageIndex];
 	}
 	public void EnableIndicator()
 	{
